@@ -19,7 +19,8 @@ string line;
 while ((line = Console.ReadLine ()) != null) {
 	var words = line.Split (' ', 3);
 	var name = words.ElementAtOrDefault (1);
-	var view = activity.Views.FirstOrDefault (v => fields.Any (field => field.Name == name && (int)field.GetValue (null) == v.Id));
+	var field = fields.FirstOrDefault (f => f.Name == name);
+	var view = field == null ? null : activity.FindViewById<Android.Views.View> ((int)field.GetValue (null));
 	if (view == null) {
 		Console.WriteLine ($"no view {name} on the screen");
 		continue;
