@@ -27,7 +27,7 @@ namespace LordsMobileTroopComp
 
 			//Start the calculation
 			Button startRallyButton = FindViewById<Button>(Resource.Id.startRallyButton);
-			((TextView)startRallyButton).SetTextColor(Color.White);
+			startRallyButton.SetTextColor(Color.White);
 			startRallyButton.Click += delegate {StartRallyClick();};
 		}
 
