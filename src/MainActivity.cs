@@ -46,16 +46,16 @@ namespace LordsMobileTroopComp
 
 				// Shares are kept as plain percentages, for example 40 rather than 0.4. Nothing
 				// checks that the four shares add up to 100.
-				troopComposition.InfantryPercent = ParseTextToInt(FindViewById<EditText>(Resource.Id.InfantryPercent).Text);
-				troopComposition.RangePercent = ParseTextToInt(FindViewById<EditText>(Resource.Id.RangePercent).Text);
-				troopComposition.CavalryPercent = ParseTextToInt(FindViewById<EditText>(Resource.Id.CavalryPercent).Text);
-				troopComposition.SeigePercent = ParseTextToInt(FindViewById<EditText>(Resource.Id.SeigePercent).Text);
+				troopComposition.InfantryPercent = ParseTextToDecimal(FindViewById<EditText>(Resource.Id.InfantryPercent).Text);
+				troopComposition.RangePercent = ParseTextToDecimal(FindViewById<EditText>(Resource.Id.RangePercent).Text);
+				troopComposition.CavalryPercent = ParseTextToDecimal(FindViewById<EditText>(Resource.Id.CavalryPercent).Text);
+				troopComposition.SeigePercent = ParseTextToDecimal(FindViewById<EditText>(Resource.Id.SeigePercent).Text);
 
 				StartCalculationClick();
 			};
 		}
 
-		private decimal ParseTextToInt(string value)
+		private decimal ParseTextToDecimal(string value)
 		{
 			decimal outputValue;
 
@@ -186,7 +186,7 @@ namespace LordsMobileTroopComp
 				if (!updatesPaused) 
 				{
 					updatesPaused = true;
-					troopComposition.TroopAmount = ParseTextToInt (totalTroops.Text);
+					troopComposition.TroopAmount = ParseTextToDecimal (totalTroops.Text);
 
 					infantryAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.InfantryPercent / 100)).ToString ();
 					rangeAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.RangePercent / 100)).ToString ();
@@ -205,7 +205,7 @@ namespace LordsMobileTroopComp
 				if (!updatesPaused)
 				{
 					updatesPaused = true;
-					FindTroopTotal (ParseTextToInt (infantryAmount.Text), troopComposition.InfantryPercent);
+					FindTroopTotal (ParseTextToDecimal (infantryAmount.Text), troopComposition.InfantryPercent);
 
 					rangeAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.RangePercent / 100)).ToString ();
 					cavalryAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.CavalryPercent / 100)).ToString ();
@@ -219,7 +219,7 @@ namespace LordsMobileTroopComp
 				if (!updatesPaused)
 				{
 					updatesPaused = true;
-					FindTroopTotal (ParseTextToInt (rangeAmount.Text), troopComposition.RangePercent);
+					FindTroopTotal (ParseTextToDecimal (rangeAmount.Text), troopComposition.RangePercent);
 
 					infantryAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.InfantryPercent / 100)).ToString ();
 					cavalryAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.CavalryPercent / 100)).ToString ();
@@ -233,7 +233,7 @@ namespace LordsMobileTroopComp
 				if (!updatesPaused)
 				{
 					updatesPaused = true;
-					FindTroopTotal (ParseTextToInt (cavalryAmount.Text), troopComposition.CavalryPercent);
+					FindTroopTotal (ParseTextToDecimal (cavalryAmount.Text), troopComposition.CavalryPercent);
 
 					rangeAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.RangePercent / 100)).ToString ();
 					infantryAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.InfantryPercent / 100)).ToString ();
@@ -247,7 +247,7 @@ namespace LordsMobileTroopComp
 				if (!updatesPaused)
 				{
 					updatesPaused = true;
-					FindTroopTotal (ParseTextToInt (seigeAmount.Text), troopComposition.SeigePercent);
+					FindTroopTotal (ParseTextToDecimal (seigeAmount.Text), troopComposition.SeigePercent);
 
 					rangeAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.RangePercent / 100)).ToString ();
 					cavalryAmount.Text = Math.Truncate (troopComposition.TroopAmount * (troopComposition.CavalryPercent / 100)).ToString () ;
