@@ -63,9 +63,6 @@ namespace LordsMobileTroopComp
 			// bad input counts as zero and never throws.
 			decimal.TryParse (value, out outputValue);
 
-			// A parsed zero comes out as zero again, so this line changes nothing.
-			outputValue = (outputValue == 0) ? 0 : outputValue;
-
 			return outputValue;
 		}
 
